@@ -70,21 +70,21 @@ public class timer : MonoBehaviour
     {
         while (true)
         {
-            int number = Random.Range(minSeconds, maxSeconds);
-            yield return new WaitForSecondsRealtime(number);
+            int seconds = Random.Range(minSeconds, maxSeconds);
+            yield return new WaitForSecondsRealtime(seconds);
             ChangeState();
         }
     }
 
     public void ChangeState()
     {
-        int number = Random.Range(0, playStates.Length);
-        stateText.text = playStates[number];
-        descriptionText.text = descriptions[number];
+        int stateIndex = Random.Range(0, playStates.Length);
+        stateText.text = playStates[stateIndex];
+        descriptionText.text = descriptions[stateIndex];
 
-        int number2 = Random.Range(0,clips.Length);
-        print(number2);
-        AudioSource.PlayClipAtPoint(clips[number2], Camera.main.transform.position);
+        int clipIndex = Random.Range(0,clips.Length);
+        print(clipIndex);
+        AudioSource.PlayClipAtPoint(clips[clipIndex], Camera.main.transform.position);
 
 
     }
